@@ -448,8 +448,8 @@ public class SuccessViewController : MonoBehaviour {
 		loadingText.hidden = false;
 		leaderboardErrorText.hidden = true;
 
-		// Both filters resolve to the friends-only scope.
-		UserScope userScope = UserScope.FriendsOnly;
+		// The global filter asks for everyone; the friends filter for friends only.
+		UserScope userScope = UserScope.Global;
 
 		if (leaderboardFilter == LeaderboardFilter.LEADERBOARD_FILTER_FRIENDS) {
 			userScope = UserScope.FriendsOnly;

@@ -35,7 +35,7 @@ public class TileManager : MonoBehaviour {
 	/// with all eight neighbours.
 	/// </summary>
 	private DIRECTION[][] highlightReactions = new DIRECTION[][] {
-		new DIRECTION[] { DIRECTION.None },
+		new DIRECTION[] { DIRECTION.Up },
 		new DIRECTION[] { DIRECTION.Up, DIRECTION.UpRight, DIRECTION.Right },
 		new DIRECTION[] { DIRECTION.Right },
 		new DIRECTION[] { DIRECTION.Right, DIRECTION.DownRight, DIRECTION.Down },

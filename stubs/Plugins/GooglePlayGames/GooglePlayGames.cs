@@ -1,0 +1,4 @@
+// Stands in for the Google Play Games plugin: only the namespace that the scripts' using directive needs.
+namespace GooglePlayGames
+{
+}
