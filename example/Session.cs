@@ -104,7 +104,7 @@ public class Session
 			screen.Append("   " + string.Concat(Enumerable.Range(0, Constants.GRID_COLUMNS).Select(c => c + " ")) + "\n");
 		}
 		TileAnimationController menu = UnityEngine.Object.FindObjectOfType<TileAnimationController>();
-		if (menu != null && menu.gameObject.activeSelf) {
+		if (menu != null) {
 			GameObject[] tiles = Engine.Objects.Where(o => o.transform.parent == menu.transform)
 				.OrderBy(o => -o.transform.position.y).ThenBy(o => o.transform.position.x).ToArray();
 			BlipColour colour = Enum.GetValues(typeof(BlipColour)).Cast<BlipColour>()

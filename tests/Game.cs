@@ -59,7 +59,7 @@ public class Game : IDisposable
 		Level level = new Level { id = "test", maxTaps = taps, perfectTaps = taps, rows = new string[Constants.GRID_ROWS] };
 		for (int y = 0; y < Constants.GRID_ROWS; y++) level.rows[y] = y < rows.Length ? rows[rows.Length - 1 - y] : "########";
 		Levels.levelPacks[pack].levels[0] = level;
-		if (Find<TileAnimationController>().gameObject.activeSelf) Run("touch 320 568");
+		if (Find<TileAnimationController>() != null) Run("touch 320 568");
 		InGame.StartLevel(pack, 0);
 		Run("wait 1");
 	}

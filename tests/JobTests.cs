@@ -22,7 +22,7 @@ public class JobTests
 		using (Game game = new Game()) {
 			Assert.Null(GameObject.Find("GameStart"));
 			Assert.NotNull(Game.Find<AppViewController>());
-			Assert.True(Game.Find<TileAnimationController>().gameObject.activeSelf);
+			Assert.NotNull(Game.Find<TileAnimationController>());
 			Assert.False(Game.Board.GetTileContainer().activeSelf);
 		}
 	}
@@ -35,7 +35,7 @@ public class JobTests
 			TileAnimationController menu = Game.Find<TileAnimationController>();
 			Assert.Contains(Engine.Objects, o => o.transform.parent == menu.transform && MeshColour(o).a > 0 && SameColour(MeshColour(o), BlipColours.flatColours[0]));
 			game.Run("touch 320 568");
-			Assert.False(menu.gameObject.activeSelf);
+			Assert.Null(Game.Find<TileAnimationController>());
 			Assert.Equal("1-1", Game.InGame.currentLevel.id);
 			Assert.Equal(GAME_STATE.GameState_Play, Game.InGame.gameState);
 		}
@@ -128,7 +128,7 @@ public class JobTests
 			Assert.Equal(GAME_STATE.GameState_Play, Game.InGame.gameState);
 			game.Tap(Game.Solution("1-1"));
 			game.Run("button icn_end_main.png");
-			Assert.True(Game.Find<TileAnimationController>().gameObject.activeSelf);
+			Assert.NotNull(Game.Find<TileAnimationController>());
 			game.Run("touch 320 568");
 			Assert.Equal("1-2", Game.InGame.currentLevel.id);
 		}
@@ -147,7 +147,7 @@ public class JobTests
 			game.Run("wait 1");
 			Assert.False(animation.isPlaying);
 			game.Run("back");
-			Assert.True(Game.Find<TileAnimationController>().gameObject.activeSelf);
+			Assert.NotNull(Game.Find<TileAnimationController>());
 		}
 	}
 

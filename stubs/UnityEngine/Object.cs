@@ -25,9 +25,11 @@ namespace UnityEngine
 			else if (obj) obj.destroyed = true;
 		}
 
+		/// <summary>The first one on an active object, as in Unity.</summary>
 		public static T FindObjectOfType<T>() where T : Object
 		{
 			foreach (GameObject o in Engine.Objects) {
+				if (!o.activeInHierarchy) continue;
 				if (o is T) return (T)(Object)o;
 				foreach (Component c in o.components) {
 					if (c is T && !c.destroyed) return (T)(Object)c;
