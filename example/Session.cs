@@ -123,12 +123,13 @@ public class Session
 		return screen.ToString();
 	}
 
-	static Color Colour(GameObject tile)
+	/// <summary>The colour an object's mesh shows.</summary>
+	public static Color Colour(GameObject tile)
 	{
 		return tile.GetComponent<MeshFilter>().mesh.colors[0];
 	}
 
-	static bool Near(Color a, Color b, bool ignoreAlpha = false)
+	public static bool Near(Color a, Color b, bool ignoreAlpha = false)
 	{
 		return Math.Abs(a.r - b.r) < 0.02f && Math.Abs(a.g - b.g) < 0.02f && Math.Abs(a.b - b.b) < 0.02f && (ignoreAlpha || Math.Abs(a.a - b.a) < 0.02f);
 	}

@@ -6,16 +6,6 @@ using Xunit;
 /// <summary>One test a job, run as a player runs the game.</summary>
 public class JobTests
 {
-	static bool SameColour(Color a, Color b)
-	{
-		return Mathf.Max(Mathf.Max(System.Math.Abs(a.r - b.r), System.Math.Abs(a.g - b.g)), System.Math.Abs(a.b - b.b)) < 0.02f;
-	}
-
-	static Color MeshColour(GameObject o)
-	{
-		return o.GetComponent<MeshFilter>().mesh.colors[0];
-	}
-
 	[Fact]
 	public void StartGivesWayToMainAndTheMenu()
 	{
@@ -33,7 +23,7 @@ public class JobTests
 		using (Game game = new Game()) {
 			game.Run("wait 3");
 			TileAnimationController menu = Game.Find<TileAnimationController>();
-			Assert.Contains(Engine.Objects, o => o.transform.parent == menu.transform && MeshColour(o).a > 0 && SameColour(MeshColour(o), BlipColours.flatColours[0]));
+			Assert.Contains(Engine.Objects, o => o.transform.parent == menu.transform && Session.Colour(o).a > 0 && Session.Near(Session.Colour(o), BlipColours.flatColours[0], true));
 			game.Run("touch 320 568");
 			Assert.Null(Game.Find<TileAnimationController>());
 			Assert.Equal("1-1", Game.InGame.currentLevel.id);
@@ -51,7 +41,7 @@ public class JobTests
 			Assert.Equal(TILE_TYPE.Wall, Game.Tile(2, 1).tileType);
 			Assert.Equal(TILE_TYPE.Toggle, Game.Tile(0, 0).tileType);
 			Assert.Equal(TILE_TYPE.Wall, Game.Tile(0, 3).tileType);
-			Assert.True(SameColour(MeshColour(Game.Tile(0, 0).gameObject), BlipColours.flatColours[0]));
+			Assert.True(Session.Near(Session.Colour(Game.Tile(0, 0).gameObject), BlipColours.flatColours[0], true));
 			Camera camera = Game.Find<Camera>();
 			Vector3 bottomLeft = camera.WorldToScreenPoint(Game.Tile(0, 0).transform.position);
 			Vector3 topRight = camera.WorldToScreenPoint(Game.Tile(7, 11).transform.position);
@@ -163,8 +153,8 @@ public class JobTests
 			game.Run("button gplus.png");
 			UITextInstance[] rows = UIToolkit.all.SelectMany(t => t.elements).OfType<UITextInstance>().Where(t => t.parent != null && !t.hidden).ToArray();
 			Assert.Equal(new[] { "1.Ann", "40", "2.Player", "3", "3.Bob", "1" }, rows.Select(r => r.text));
-			Assert.True(SameColour(rows[2].color, BlipColours.flatColours[0]));
-			Assert.True(SameColour(rows[0].color, Color.white));
+			Assert.True(Session.Near(rows[2].color, BlipColours.flatColours[0], true));
+			Assert.True(Session.Near(rows[0].color, Color.white, true));
 			Assert.False(Game.Visible("Sign in to g+ or\ncheck network\nconnection"));
 		}
 	}
