@@ -28,6 +28,7 @@ public class InGameViewController : MonoBehaviour {
 		currentLevel = GetComponent<LevelManager>().levelPacks[pack].levels[level];
 		maxTaps = currentLevel.maxTaps;
 		tileManager.GetTileContainer().SetActive(true);
+		tileManager.Reset();
 		tileManager.LoadLevel(pack, level);
 		// CreateTiles centres the grid on the container's (width/2, -height/2)
 		gridCentre = tileManager.GetTileContainer().transform.position + new Vector3(Screen.width * 0.5f, -Screen.height * 0.5f, 0);

@@ -268,6 +268,7 @@ public class RuleTests
 				}
 			}
 			Assert.Equal(36, Game.Find<UserDataController>().GetNumberOfLevelsCompleted());
+			Assert.False(GameCommunity.IsAchievementComplete(AchievementId.AchievementID_Wasteful));
 		}
 	}
 }
