@@ -40,11 +40,13 @@ public class Session
 				break;
 			case "button":
 				UIButton button = Button(words[1]);
-				if (button == null) {
+				Vector2 centre = button == null ? new Vector2(-1, -1) : new Vector2(button.position.x + button.width * button.localScale.x / 2, button.position.y - button.height * button.localScale.y / 2 + Screen.height);
+				// a finger reaches only a button whose centre is on the screen
+				if (centre.x < 0 || centre.x > Screen.width || centre.y < 0 || centre.y > Screen.height) {
 					Console.WriteLine("no button " + words[1]);
 					return true;
 				}
-				Tap(new Vector2(button.position.x + button.width * button.localScale.x / 2, button.position.y - button.height * button.localScale.y / 2 + Screen.height));
+				Tap(centre);
 				break;
 			case "back":
 				Engine.KeyUp(KeyCode.Escape);

@@ -255,11 +255,11 @@ public class SuccessViewController : MonoBehaviour {
 		);
 		LeaderboardTableView.CreateTableView(leaderboardFrame);
 		float socialButtonTop = header2TopMargin + UIScreen.uitoNY(leaderboardButton.height * 0.5f) + UIScreen.dptoNY(1);
-		leaderboardButton.positionFromTopRight(socialButtonTop, -sideMarginN - ((.5f*leaderboardButton.width/UIScreen.width)), UIyAnchor.Center, UIxAnchor.Center);
+		leaderboardButton.positionFromTopRight(socialButtonTop, sideMarginN + ((.5f*leaderboardButton.width/UIScreen.width)), UIyAnchor.Center, UIxAnchor.Center);
 
 		gPlusButton = GuiButton.create(appViewController.uiToolkit, "gplus.png", 0, 0, depthMain);
 		gPlusButton.onTouchUpInside += OnTouchUpInsideButton;
-		gPlusButton.positionFromTopRight(socialButtonTop, -sideMarginN - ((.5f*gPlusButton.width/UIScreen.width)), UIyAnchor.Center, UIxAnchor.Center);
+		gPlusButton.positionFromTopRight(socialButtonTop, sideMarginN + ((.5f*gPlusButton.width/UIScreen.width)), UIyAnchor.Center, UIxAnchor.Center);
 
 		Vector3 loadingTextOffset = leaderboardFrame.center;
 		loadingTextOffset.y = leaderboardFrame.yMin;
