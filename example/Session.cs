@@ -84,7 +84,8 @@ public class Session
 		return UIToolkit.all.SelectMany(t => t.elements).OfType<UIButton>().FirstOrDefault(b => !b.hidden && b.filename == filename);
 	}
 
-	/// <summary>The board when it shows (each tile's key, * where its mesh shows the pack colour), the menu
+	/// <summary>The board when it shows (each tile's key, then @ under the crosshair, + where the preview fades,
+	/// else * where its mesh shows the pack colour), the menu
 	/// tiles when they show (# where lit), and the visible texts, buttons and sprites of the UI.</summary>
 	public string ScreenText()
 	{
@@ -94,12 +95,15 @@ public class Session
 			InGameViewController game = tileManager.GetComponent<InGameViewController>();
 			LevelPack pack = tileManager.GetComponent<LevelManager>().levelPacks.First(p => p.levels.Contains(game.currentLevel));
 			screen.Append("level " + game.currentLevel.id + " " + game.gameState.ToString().Replace("GameState_", "") + ", taps left " + game.tapsRemaining + " of " + game.maxTaps + "\n");
+			GameObject crosshair = GameObject.Find("crosshair");
 			for (int r = Constants.GRID_ROWS - 1; r >= 0; r--) {
 				screen.Append(r.ToString().PadLeft(2) + " ");
 				foreach (TileBehaviour tile in tileManager.tiles[r]) {
 					TileToggleAction toggle = tile.GetComponent<TileToggleAction>();
+					VertexCycleFade preview = tile.GetComponent<VertexCycleFade>();
 					char key = tile.tileType == TILE_TYPE.Toggle && toggle.currentTileState ? 'T' : LevelManager.TILE_KEYS[(int)tile.tileType];
-					screen.Append(key).Append(Near(Colour(tile.gameObject), BlipColours.flatColours[(int)pack.colour]) ? '*' : ' ');
+					bool underCrosshair = crosshair != null && crosshair.renderer.enabled && crosshair.transform.localPosition.x == tile.transform.localPosition.x && crosshair.transform.localPosition.y == tile.transform.localPosition.y;
+					screen.Append(key).Append(underCrosshair ? '@' : preview != null && preview.IsFading() ? '+' : Near(Colour(tile.gameObject), BlipColours.flatColours[(int)pack.colour]) ? '*' : ' ');
 				}
 				screen.Append("\n");
 			}
