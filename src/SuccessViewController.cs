@@ -490,9 +490,8 @@ public class SuccessViewController : MonoBehaviour {
 								float x = 0f;
 								Color textColour = bodyTextColour;
 								
-								// The current user is found by substring match against the ranked
-								// entry text, so the last matching row wins the highlight.
-								if (entryName.Contains (GameCommunity.Instance ().GetUserName ())) {
+								// The current user's row is the one that carries the user's name.
+								if (namesAndScores [i] == GameCommunity.Instance ().GetUserName ()) {
 									textColour = emColour;
 
 									currentUserIndex = i / 2;
@@ -878,13 +877,11 @@ public class SuccessViewController : MonoBehaviour {
 		//Scale text
 		ani = textInstance.scaleFromTo(duration, new Vector3(3f,3f,1f), new Vector3(1f,1f,1f), Easing.Quartic.easeOut);
 
-		// The callback is assigned only after the scale animation has been awaited, so it is
-		// attached after completion.
-		yield return ani.chain();
-
 		if(callback != null) {
 			ani.onComplete = callback;
 		}
+
+		yield return ani.chain();
 	}
 
 	protected void CancelAnimations () {

@@ -33,9 +33,9 @@ public class TileHighlightRenderer : TileRenderer
 		if (dir == DIRECTION.UpLeft || dir == DIRECTION.UpRight || dir == DIRECTION.DownLeft || dir == DIRECTION.DownRight) {
 			time *= 4;
 		}
-		// A tile lit before fades from its highlight colour to itself, so only a first lighting
-		// shows a visible fade from the default tile colour.
-		fade.StartFade (action.GetLitCount() > 0 ? highlightColour : BlipColours.defaultTile, highlightColour, time);
+		// The action raises the lit count before this runs, so a count of 1 is the first lighting:
+		// it fades from the default tile colour; a tile lit before fades from its highlight colour.
+		fade.StartFade (action.GetLitCount() > 1 ? highlightColour : BlipColours.defaultTile, highlightColour, time);
 	}
 	
 	public override void Cleanup () {

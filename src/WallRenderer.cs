@@ -290,6 +290,7 @@ public class WallRenderer
 		// Edge flags from any earlier render must be reset; otherwise stale handled flags would
 		// suppress edges.
 		ClearEdges();
+		ClearWalls();
 		
 		for ( int y = 0; y < 12; y++ ) {
 			for ( int x = 0; x < 8; x++) {
@@ -308,7 +309,6 @@ public class WallRenderer
 				}
 			}
 		}
-		// Replaces the list without destroying the previous wall objects.
 		wallPieces = TraverseEdges( "wallEdge" );
 	}
 	
@@ -376,8 +376,9 @@ public class WallRenderer
 	// start EDGE_DIRECTION at N and proceed clockwise (compass style)
 	private Mesh HandleEdge( TileBehaviour tile, Mesh mesh, EDGE_DIRECTION direction, Vector2 offset )
 	{
-		EdgeDescription desc = edges[ tile.position.y ][ tile.position.x ];
-		if ( desc != null && desc.HandledEdge( direction ) )
+		// A tile outside the outline's type, or past the board after a concave turn, ends the walk.
+		EdgeDescription desc = tile != null ? edges[ tile.position.y ][ tile.position.x ] : null;
+		if ( desc == null || desc.HandledEdge( direction ) )
 			return mesh;
 		// Marks the side before recursing, so the walk ends when it returns to its start.
 		desc.CompleteEdge( direction );

@@ -83,6 +83,17 @@ public class JobTests
 			Assert.Equal(GAME_STATE.GameState_LevelComplete, Game.InGame.gameState);
 			Assert.All(Game.Board.tiles.SelectMany(row => row), tile => Assert.True(!tile.tileAction.GetMustBeLit() || tile.tileAction.HasReachedMaxTaps()));
 		}
+		using (Game game = new Game()) {
+			// a tile's first lighting fades up from the grey tile colour, not from the pack colour
+			game.PlayBoard(2, "........");
+			Engine.TouchDown(Session.TilePoint(0, 0));
+			Engine.Step(Session.FrameTime);
+			Engine.TouchUp();
+			Engine.Step(Session.FrameTime);
+			Color colour = Session.Colour(Game.Tile(0, 0).gameObject);
+			Assert.Equal(colour.r, colour.g);
+			Assert.Equal(colour.r, colour.b);
+		}
 	}
 
 	[Fact]
