@@ -64,7 +64,7 @@ public class Session
 		return true;
 	}
 
-	static void Tap(Vector2 point)
+	public static void Tap(Vector2 point)
 	{
 		Engine.TouchDown(point);
 		Engine.Step(FrameTime);

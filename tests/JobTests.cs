@@ -86,9 +86,7 @@ public class JobTests
 		using (Game game = new Game()) {
 			// a tile's first lighting fades up from the grey tile colour, not from the pack colour
 			game.PlayBoard(2, "........");
-			Engine.TouchDown(Session.TilePoint(0, 0));
-			Engine.Step(Session.FrameTime);
-			Engine.TouchUp();
+			Session.Tap(Session.TilePoint(0, 0));
 			Engine.Step(Session.FrameTime);
 			Color colour = Session.Colour(Game.Tile(0, 0).gameObject);
 			Assert.Equal(colour.r, colour.g);
@@ -137,9 +135,7 @@ public class JobTests
 			game.Run("touch 320 568");
 			string[] taps = Game.Solution("1-1");
 			game.Tap(taps.Take(taps.Length - 1).ToArray());
-			Engine.TouchDown(Session.TilePoint(taps.Last()[0] - '0', int.Parse(taps.Last().Split(',')[1])));
-			Engine.Step(Session.FrameTime);
-			Engine.TouchUp();
+			Session.Tap(Session.TilePoint(taps.Last()[0] - '0', int.Parse(taps.Last().Split(',')[1])));
 			while (Game.InGame.gameState != GAME_STATE.GameState_LevelComplete) game.Run("wait 0.05");
 			Animation animation = Game.Results.GetComponent<Animation>();
 			Assert.True(animation.isPlaying);
