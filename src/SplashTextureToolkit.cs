@@ -26,21 +26,20 @@ public class SplashTextureToolkit : UIToolkit
             Debug.Log("UI texture is being autoloaded and it doesn't exist.  Cannot find texturePackerConfigName: " + texturePackerConfigName);
         }
         material.mainTexture = texture;
-        Texture texture2 = material.mainTexture;
-        textureSize = new Vector2((float)texture2.width,
-                                               (float)texture2.height);
-        Dictionary<string, UITextureInfo> item = new Dictionary<string, UITextureInfo>();
-        UITextureInfo uITextureInfo = default(UITextureInfo);
-        uITextureInfo.frame = new Rect(0f, 0f, (float)texture2.width, (float)texture2.height);
+        textureSize = new Vector2(texture.width,
+                                               texture.height);
+        Dictionary<string, UITextureInfo> splashDetails = new Dictionary<string, UITextureInfo>();
+        UITextureInfo splashInfo = default(UITextureInfo);
+        splashInfo.frame = new Rect(0f, 0f, texture.width, texture.height);
         // The UV rect spans from 0,0 to the full texture size, so the sprite maps the whole
         // texture.
-        uITextureInfo.uvRect = new UIUVRect(0, 0, texture2.width, texture2.height, textureSize);
-        uITextureInfo.spriteSourceSize = new Rect(0f, 0f, (float)texture2.width, (float)texture2.height);
-        uITextureInfo.sourceSize = new Vector2((float)texture2.width, (float)texture2.height);
-        uITextureInfo.trimmed = false;
-        uITextureInfo.rotated = false;
-        item.Add("Splash", uITextureInfo);
-        textureDetails = item;
+        splashInfo.uvRect = new UIUVRect(0, 0, texture.width, texture.height, textureSize);
+        splashInfo.spriteSourceSize = new Rect(0f, 0f, texture.width, texture.height);
+        splashInfo.sourceSize = new Vector2(texture.width, texture.height);
+        splashInfo.trimmed = false;
+        splashInfo.rotated = false;
+        splashDetails.Add("Splash", splashInfo);
+        textureDetails = splashDetails;
         // Runs after the texture is assigned to the material, so the splash stays referenced and
         // is not unloaded.
         Resources.UnloadUnusedAssets();

@@ -515,7 +515,7 @@ public class SuccessViewController : MonoBehaviour {
 						// Scrolls so the current user's row sits in the middle of the view,
 						// clamped to the content. For example, index 10, rows 20 high, view 100
 						// gives 200 - (50 - 10) = 160, capped at contentHeight - 100.
-						float yPos = (((float)currentUserIndex) * entryTextSize.y);
+						float yPos = (currentUserIndex * entryTextSize.y);
 						yPos =  yPos - ((leaderBoardScrollView.height/2)-(entryTextSize.y/2));
 						yPos = Mathf.Max(yPos, 0f);
 						yPos = Mathf.Min(yPos, (newContentHeight) - leaderBoardScrollView.height);
@@ -772,7 +772,7 @@ public class SuccessViewController : MonoBehaviour {
 
 		isPerfect = levelRating == LevelRating.Perfect;
 		
-		levelColour = BlipColours.flatColours[(int)base.GetComponent<AppViewController>().GetLevelManager().levelPacks[packIdx].colour];
+		levelColour = BlipColours.flatColours[(int)GetComponent<AppViewController>().GetLevelManager().levelPacks[packIdx].colour];
 
 		//Set text
 

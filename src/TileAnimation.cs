@@ -48,7 +48,7 @@ public class TileAnimation : MonoBehaviour
 	public void BeginDelayedAnimation()
 	{
 		// Same colour as the highlight with zero alpha, so the fade only raises opacity.
-		Color32 from = new Color32((byte)highlightColour.r, (byte)highlightColour.g, (byte)highlightColour.b, 0);
+		Color32 from = new Color32(highlightColour.r, highlightColour.g, highlightColour.b, 0);
 		fade.StartFade(from, highlightColour, UnityEngine.Random.Range(0.33f, 1.5f));
 	}
 }

@@ -38,9 +38,7 @@ public class TileDeathRenderer : TileRenderer
 	#region Highlight Stuff
 	public void SetDeathTileImage(TileDeathAction.DeathTileState _newState)
 	{
-		TileDeathAction.DeathTileState currentState= _newState;
-
-		switch(currentState)
+		switch(_newState)
 		{
 			case TileDeathAction.DeathTileState.DeathState_Normal:
 			{
