@@ -71,8 +71,8 @@ public class TileManager : MonoBehaviour {
 		float spacing = 1f;
 		// Centres the block of 8 columns and 12 rows with 1 unit between tiles. With a tile width
 		// of 40 on a 640-wide screen: 8*40 + 7 = 327, and 320 - 163.5 = 156.5, cast to 156.
-		int startingX = (int)( Screen.width * 0.5f - ( 0.5f * ( ( 8 * Constants.TILE_WIDTH ) + ( ( 8 - 1 ) * spacing ) ) ) );
-		int startingY = (int)( -Screen.height * 0.5f - ( 0.5f * ( ( 12 * Constants.TILE_WIDTH ) + ( ( 12 - 1 ) * spacing ) ) ) );
+		int startingX = (int)( Screen.width * 0.5f - ( 0.5f * ( ( Constants.GRID_COLUMNS * Constants.TILE_WIDTH ) + ( ( Constants.GRID_COLUMNS - 1 ) * spacing ) ) ) );
+		int startingY = (int)( -Screen.height * 0.5f - ( 0.5f * ( ( Constants.GRID_ROWS * Constants.TILE_WIDTH ) + ( ( Constants.GRID_ROWS - 1 ) * spacing ) ) ) );
 		if ( tiles == null ) {
 			tiles = new TileBehaviour[ Constants.GRID_ROWS ][];
 			for ( int y = 0; y < Constants.GRID_ROWS; y++ ) {

@@ -129,9 +129,9 @@ public class WallRenderer
 		this.tileManager = tileManager;
 		
 		// Rows are indexed by y (12) and columns by x (8), matching tileManager.tiles[y][x].
-		edges = new EdgeDescription[ 12 ][];
-			for (int i = 0; i < 12; i++) {
-				edges[ i ] = new EdgeDescription[ 8 ];
+		edges = new EdgeDescription[ Constants.GRID_ROWS ][];
+			for (int i = 0; i < Constants.GRID_ROWS; i++) {
+				edges[ i ] = new EdgeDescription[ Constants.GRID_COLUMNS ];
 			}
 		wallPieces = new List<GameObject>();
 		wallGroups = new List<List<WallDescription>>();
@@ -156,9 +156,9 @@ public class WallRenderer
 	
 	private void ClearEdges()
 	{
-		edges = new EdgeDescription[ 12 ][];
-			for (int i = 0; i < 12; i++) {
-				edges[ i ] = new EdgeDescription[ 8 ];
+		edges = new EdgeDescription[ Constants.GRID_ROWS ][];
+			for (int i = 0; i < Constants.GRID_ROWS; i++) {
+				edges[ i ] = new EdgeDescription[ Constants.GRID_COLUMNS ];
 			}
 	}
 	
@@ -292,8 +292,8 @@ public class WallRenderer
 		ClearEdges();
 		ClearWalls();
 		
-		for ( int y = 0; y < 12; y++ ) {
-			for ( int x = 0; x < 8; x++) {
+		for ( int y = 0; y < Constants.GRID_ROWS; y++ ) {
+			for ( int x = 0; x < Constants.GRID_COLUMNS; x++) {
 				TileBehaviour tile = tileManager.tiles[ y ][ x ];
 				if ( tile.tileType == tileType ) {
 					EdgeDescription desc = null;
@@ -318,8 +318,8 @@ public class WallRenderer
 		ClearEdges();
 		ClearShadows();
 		
-		for ( int y = 0; y < 12; y++ ) {
-			for ( int x = 0; x < 8; x++) {
+		for ( int y = 0; y < Constants.GRID_ROWS; y++ ) {
+			for ( int x = 0; x < Constants.GRID_COLUMNS; x++) {
 				TileBehaviour tile = tileManager.tiles[ y ][ x ];
 				if ( DoesTileRequireShadows( tile ) ) {
 					EdgeDescription desc = null;
@@ -345,8 +345,8 @@ public class WallRenderer
 	private List<GameObject> TraverseEdges( string objectLabel )
 	{
 		List<GameObject> pieces = new List<GameObject>();
-		for ( int y = 0; y < 12; y++ ) {
-			for ( int x = 0; x < 8; x++) {
+		for ( int y = 0; y < Constants.GRID_ROWS; y++ ) {
+			for ( int x = 0; x < Constants.GRID_COLUMNS; x++) {
 				EdgeDescription desc = edges[ y ][ x ];
 				if ( desc != null ) {
 					foreach ( DirectionPair pair in desc.directions ) {
