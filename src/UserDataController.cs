@@ -19,8 +19,9 @@ public class UserDataController : MonoBehaviour {
 			int highScore = GetHighScore();
 			PlayerPrefs.SetInt("BestTaps_" + levelId, taps);
 			PlayerPrefs.Save();
-			if (GetHighScore() > highScore) {
-				GameCommunity.Instance().ReportScore(GetHighScore());
+			int newHighScore = GetHighScore();
+			if (newHighScore > highScore) {
+				GameCommunity.Instance().ReportScore(newHighScore);
 			}
 		}
 	}
